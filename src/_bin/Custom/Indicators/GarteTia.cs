@@ -222,7 +222,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN {
 			set { dSupplyDistance = Math.Max(0, value); }
 		}
 		
-		[Display(ResourceType = typeof(Custom.Resource), Name = "Demand Width", GroupName = "Supply Zone", Order = 1)]
+		[Display(ResourceType = typeof(Custom.Resource), Name = "Supply Width", GroupName = "Supply Zone", Order = 1)]
 		public double SupplyWidth {
 			get { return dSupplyWidth; }
 			set { dSupplyWidth = Math.Max(0, value); }
