@@ -50,7 +50,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN {
         protected override void OnBarUpdate() {
         	if(base.Bars.IsFirstBarOfSession) {
         	    	    		
-        		dFirst200			= this.Close[0];
+        		dFirstClose			= this.Close[0];
         		
         		var BaseMainLineValue											= 0.0;
 				while(dKeyDistance > 0 && BaseMainLineValue < this.Close[0]) BaseMainLineValue	+= dKeyDistance;
@@ -246,7 +246,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN {
     		set { bDisplaySupplyRegionLine = value; }
     	}
     	
-		private double dFirst200;
+		private double dFirstClose;
 		
     }
 }
